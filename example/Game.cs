@@ -64,9 +64,10 @@ public static class Game
                     break;
                 case "tap":
                     var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
-                    var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(w[1], flags, Type.EmptyTypes) != null);
-                    if (target == null) return "no component of this scene has " + w[1];
-                    target.GetType().GetMethod(w[1], flags, Type.EmptyTypes).Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+                        .Select(b => (b, method: b.GetType().GetMethod(w[1], flags, Type.EmptyTypes))).FirstOrDefault(t => t.method != null);
+                    if (target.method == null) return "no component of this scene has " + w[1];
+                    target.method.Invoke(target.b, BindingFlags.DoNotWrapExceptions, null, null, null);
                     break;
                 default: return "can't read: " + line;
             }

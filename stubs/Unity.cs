@@ -180,10 +180,12 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>The behaviours that get messages: enabled ones, on an active object.</summary>
+        internal IEnumerable<MonoBehaviour> Listening => components.OfType<MonoBehaviour>().Where(b => activeSelf && b.enabled);
+
         internal void Send(string message, params object[] args)
         {
-            if (activeSelf)
-                foreach (var b in components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList()) Engine.Call(b, message, args);
+            foreach (var b in Listening.ToList()) Engine.Call(b, message, args);
         }
     }
 
@@ -346,8 +348,7 @@ namespace UnityEngine
             m?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
         }
 
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+        static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.Listening).ToList();
 
         static void Broadcast(string message)
         {

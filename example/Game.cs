@@ -135,7 +135,7 @@ public static class Game
         var gun = player.AddComponent<BulletShoot>();
         gun.Bullet = GameObject.Prefab("Bullet", "Bullet").AddComponent<Rigidbody>();
         gun.Bullet_Place = muzzle;
-        gun.bullet_speed = 3000;
+        gun.bullet_speed = 50;
         gun.Audio_Clip_For_Bullet = Clips("AK shot");
         gun.Keyboard_Shoot_On = !touch;
         player.AddComponent<Animator>();

@@ -17,6 +17,7 @@ public class SlowMotionEffect : MonoBehaviour {
     {
         if (Input.GetKey(KeyCode.A) && slowMoOn)
         {
+            slowMoOn = false;
             Time.timeScale = 0.3f;
             // fixedDeltaTime is scaled with timeScale so physics still steps 50 times per real
             // second: 0.02 × 0.3 = 0.006.

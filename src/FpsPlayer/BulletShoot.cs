@@ -30,7 +30,7 @@ public class BulletShoot : MonoBehaviour
 				new_Time = Time.time + 0.3f;
 				Shoot_On = true;
 				Rigidbody ret = Instantiate (Bullet, Bullet_Place.transform.position, Quaternion.identity)as Rigidbody;
-				ret.AddRelativeForce (transform.forward * bullet_speed * Time.deltaTime, ForceMode.Impulse);
+				ret.AddRelativeForce (transform.forward * bullet_speed, ForceMode.Impulse);
 				audio_Source.clip = Audio_Clip_For_Bullet [0];
 				audio_Source.Play ();
 				// Shoot_On is static, so every instance shares it. It stays true for 0.1 s after
@@ -47,7 +47,7 @@ public class BulletShoot : MonoBehaviour
 			new_Time = Time.time + 0.3f;
 			Shoot_On = true;
 			Rigidbody ret = Instantiate (Bullet, Bullet_Place.transform.position, Quaternion.identity)as Rigidbody;
-			ret.AddRelativeForce (transform.forward * bullet_speed * Time.deltaTime, ForceMode.Impulse);
+			ret.AddRelativeForce (transform.forward * bullet_speed, ForceMode.Impulse);
 			audio_Source.clip = Audio_Clip_For_Bullet [0];
 			audio_Source.Play ();
 			Invoke ("invoke_Shoot_Off", 0.1f);

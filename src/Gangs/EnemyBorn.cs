@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Gangs
 {
     /// <summary>
-    /// Spawner: makes a zombie at its own position every 15 seconds, but only while the player is
-    /// far away and fewer than 20 enemies exist.
+    /// Spawner: makes a zombie at its own position every 15 seconds, a second sooner every 30 seconds
+    /// down to 1, but only while the player is far away and fewer than 20 enemies exist.
     /// </summary>
     public class EnemyBorn : MonoBehaviour
     {
@@ -21,7 +21,7 @@ namespace Gangs
         void Start()
         {
             timeWhenBornAgain = 15;
-            InvokeRepeating("BornZombie", 2, timeWhenBornAgain);
+            Invoke("BornZombie", 2);
             InvokeRepeating("TimeLess", 2, 30f);
         }
 		
@@ -71,6 +71,7 @@ namespace Gangs
             if (BornNow && arrayofZombie.Length < 20) {
                 Instantiate(Zombie, this.transform.position, Quaternion.identity);
             }
+            Invoke("BornZombie", timeWhenBornAgain);
         }
 
         void TimeLess()

@@ -42,7 +42,7 @@ public class Player_Health : MonoBehaviour {
                 Player_life += 1;
                 HealthBar.fillAmount -= 0.25f;
 
-                GameObject Blood = (GameObject)Instantiate(BloodPlayer, this.transform.position, Quaternion.identity);
+                GameObject Blood = Instantiate(BloodPlayer, this.transform.position, Quaternion.identity);
                 Destroy(Blood, 0.3f);
             }
             

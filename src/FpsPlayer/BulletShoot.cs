@@ -29,7 +29,7 @@ public class BulletShoot : MonoBehaviour
 			if (new_Time < Time.time && Keyboard_Shoot_On == true) {
 				new_Time = Time.time + 0.3f;
 				Shoot_On = true;
-				Rigidbody ret = Instantiate (Bullet, Bullet_Place.transform.position, Quaternion.identity)as Rigidbody;
+				Rigidbody ret = Instantiate (Bullet, Bullet_Place.transform.position, Quaternion.identity);
 				ret.AddRelativeForce (transform.forward * bullet_speed, ForceMode.Impulse);
 				audio_Source.clip = Audio_Clip_For_Bullet [0];
 				audio_Source.Play ();
@@ -46,7 +46,7 @@ public class BulletShoot : MonoBehaviour
 		if (new_Time < Time.time && Keyboard_Shoot_On == false) {
 			new_Time = Time.time + 0.3f;
 			Shoot_On = true;
-			Rigidbody ret = Instantiate (Bullet, Bullet_Place.transform.position, Quaternion.identity)as Rigidbody;
+			Rigidbody ret = Instantiate (Bullet, Bullet_Place.transform.position, Quaternion.identity);
 			ret.AddRelativeForce (transform.forward * bullet_speed, ForceMode.Impulse);
 			audio_Source.clip = Audio_Clip_For_Bullet [0];
 			audio_Source.Play ();

@@ -23,7 +23,7 @@ namespace FpsPlayer
                
                     // While firing, a flare spawns every frame and is destroyed after 0.1 seconds,
                     // so several exist at once.
-                    GameObject Flare = (GameObject)Instantiate(Bullet_Flare, transform.position, Quaternion.identity);
+                    GameObject Flare = Instantiate(Bullet_Flare, transform.position, Quaternion.identity);
                 Destroy(Flare, 0.1f);
             }
         }

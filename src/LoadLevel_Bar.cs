@@ -29,7 +29,7 @@ public class LoadLevel_Bar : MonoBehaviour {
         // OnLevel blocks a second load once the loading coroutine is running.
         if (!OnLevel)
         {
-            StartCoroutine(LoadLevel_One("Survival Level"));
+            StartCoroutine(LoadLevel("Survival Level"));
             progressBar.SetActive(true);
 
         }
@@ -40,7 +40,7 @@ public class LoadLevel_Bar : MonoBehaviour {
     {
         if (!OnLevel && PlayerPrefs.GetInt("TotalScore") >= 100)
         {
-            StartCoroutine(LoadLevel_One("Survival Level Alien War"));
+            StartCoroutine(LoadLevel("Survival Level Alien War"));
             progressBar.SetActive(true);
         }
     }
@@ -49,12 +49,12 @@ public class LoadLevel_Bar : MonoBehaviour {
     {
         if (!OnLevel && PlayerPrefs.GetInt("TotalScore") >= 500)
         {
-            StartCoroutine(LoadLevel_One("CityWorld Level"));
+            StartCoroutine(LoadLevel("CityWorld Level"));
             progressBar.SetActive(true);
         }
     }
 
-    IEnumerator LoadLevel_One(string levelname)
+    IEnumerator LoadLevel(string levelname)
     {
 
         async = SceneManager.LoadSceneAsync(levelname);
